@@ -1,0 +1,16 @@
+namespace IxdaVan.Droid
+{
+    public partial class Resource
+    {
+        public partial class Style
+        {
+            static Style()
+            {
+                Android.Runtime.ResourceIdManager.UpdateIdValues();
+            }
+            private Style()
+            {
+            }
+        }
+    }
+}
