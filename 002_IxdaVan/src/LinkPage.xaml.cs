@@ -1,5 +1,4 @@
 using IxdaVan.Models;
-using IxdaVan.Pages;
 using Xamarin.Forms;
 
 namespace IxdaVan

@@ -1,0 +1,7 @@
+namespace IxdaVan.Models
+{
+    public static class StaticFields
+    {
+        public static string PageName;
+    }
+}
