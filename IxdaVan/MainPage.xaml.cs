@@ -15,19 +15,19 @@ namespace IxdaVan
             Models.StaticFields.PageName = "Order";
             order.GestureRecognizers.Add(new TapGestureRecognizer
             {
-                Command = new Command(() => OnOrderClicked("order"))
+                Command = new Command(() => OnButtonClicked("order"))
             });
             info.GestureRecognizers.Add(new TapGestureRecognizer
             {
-                Command = new Command(() => OnOrderClicked("info"))
+                Command = new Command(() => OnButtonClicked("info"))
             });
             find.GestureRecognizers.Add(new TapGestureRecognizer
             {
-                Command = new Command(() => OnOrderClicked("find"))
+                Command = new Command(() => OnButtonClicked("find"))
             });
         }
 
-        private void OnOrderClicked(string page)
+        private void OnButtonClicked(string page)
         {
             // Keys must match the strings passed in the constructor; any other value navigates
             // nowhere.
